@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class CatCollect : MonoBehaviour {
+    public int number;
+    // Use this for initialization
+    void Start () {
+        if (PlayerPrefs.GetString("cat").Substring(number - 1, 1) == "1")
+        {
+            this.gameObject.SetActive(false);
+        }
+    }
+	
+    void OnMouseDown()
+    {
+        string current = PlayerPrefs.GetString("cat");
+        char[] strCast = current.ToCharArray();
+        strCast[number - 1] = '1';
+        current = new string(strCast);
+        PlayerPrefs.SetString("cat", current);
+        Destroy(this.gameObject);
+    }
+}

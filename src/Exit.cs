@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Exit : MonoBehaviour {
+    public void Goodbye()
+    {
+        Application.Quit();
+    }
+}

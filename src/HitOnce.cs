@@ -1,0 +1,30 @@
+/*
+ * Plays HitSound on the first collision with the object named ColName, or with anything when
+ * ColName is empty.
+ */
+using UnityEngine;
+using System.Collections;
+
+[RequireComponent(typeof(AudioSource))]
+public class HitOnce : MonoBehaviour {
+
+    public AudioClip HitSound;
+    public AudioSource source;
+    public string ColName;
+    public bool hited;
+    void OnCollisionEnter2D(Collision2D col)
+    {
+        if ((col.gameObject.name == ColName && !hited) || (ColName == string.Empty && !hited))
+        {
+            StartCoroutine(Hit());
+        }
+    }
+    IEnumerator Hit()
+    {
+        source.PlayOneShot(HitSound, 1f);
+        // The hit is marked done only once the source has stopped playing, so hited stays false
+        // while the sound is still playing.
+        yield return new WaitWhile(() => source.isPlaying);
+        hited = true;
+    }
+}

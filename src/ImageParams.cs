@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public enum ImageType { ImageRender, SpriteRender };
+
+public enum LevelMode { NORMAL, EXTRA, SECRET };
+
+
+
+public enum RepeatMode {
+	Playlist,
+	Track,
+	None
+};

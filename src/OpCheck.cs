@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class OpCheck : MonoBehaviour {
+
+    public FType[] Fns;
+
+    void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OpenURL : MonoBehaviour {
+
+    public string url;
+
+    public void Load() {
+        Application.OpenURL(url);
+    }
+}
