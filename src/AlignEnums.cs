@@ -21,7 +21,7 @@ public enum ColName
 
 public enum BoolCheckType
 {
-    Hands,
+    Hands, Movement = Hands,
     Parity,
     Sound,
     Waves

@@ -9,6 +9,6 @@ public enum FType {@and,
 
 
 public enum OpType {
-	regular_op,
+	regular_op, Op = regular_op,
 	switch_op
 	};

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum ImageType { ImageRender, SpriteRender };
+public enum ImageType { ImageRender, SpriteRender, UI = ImageRender };
 
 public enum LevelMode { NORMAL, EXTRA, SECRET };
 
