@@ -126,7 +126,7 @@ namespace UnityEngine
             return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()
                           .Where(mb => !mb.destroyed && mb.awoken);
         }
-        static void Each(string message) { foreach (var mb in Live()) if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, message); }
+        static void Each(string message) { foreach (var mb in Live()) if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, message); }
 
         internal static void Frame()
         {
