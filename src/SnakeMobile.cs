@@ -74,6 +74,7 @@ public class SnakeMobile : MonoBehaviour {
 
             // Reset the flag
             ate = false;
+            spawner.GetComponent<SpawnFood>().count--;
         }
 
         // Do we have a Tail?
