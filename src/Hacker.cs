@@ -19,6 +19,8 @@ public class Hacker : MonoBehaviour
 
     private void OnEnable()
     {
+        _RestartButton = FindObjectOfType<Restart>();
+        _TipButton = FindObjectOfType<TipButton>();
         _RestartButton.enabled = false;
         _TipButton.enabled = false;
     }

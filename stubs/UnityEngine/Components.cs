@@ -52,18 +52,19 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial;
+        Material[] mats = new Material[0];
+        public Material sharedMaterial { get { return mats.FirstOrDefault(); } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
         public int sortingOrder;
         public string sortingLayerName = "Default";
         bool own;
-        // Reading material gives this renderer its own copy, as Unity does.
-        public Material material
+        // Reading material(s) gives this renderer its own copies, as Unity does.
+        public Material material { get { return materials.FirstOrDefault(); } set { sharedMaterial = value; own = true; } }
+        public Material[] materials
         {
-            get { if (!own && sharedMaterial != null) { sharedMaterial = new Material(sharedMaterial); own = true; } return sharedMaterial; }
-            set { sharedMaterial = value; own = true; }
+            get { if (!own && mats.Length > 0) { mats = mats.Select(m => m == null ? null : new Material(m)).ToArray(); own = true; } return mats.ToArray(); }
+            set { mats = value.ToArray(); own = true; }
         }
-        public Material[] materials { get { return sharedMaterial == null ? new Material[0] : new[] { material }; } set { material = value.FirstOrDefault(); } }
-        public Material[] sharedMaterials { get { return sharedMaterial == null ? new Material[0] : new[] { sharedMaterial }; } set { sharedMaterial = value.FirstOrDefault(); } }
+        public Material[] sharedMaterials { get { return mats.ToArray(); } set { mats = value.ToArray(); } }
         public bool isVisible { get { return enabled; } }
     }
     public class MeshRenderer : Renderer { }

@@ -39,11 +39,12 @@ namespace UnityEngine
         internal static void NextFrame()
         {
             down.Clear(); up.Clear();
-            foreach (var k in tapped) nextUp.Add(k);
-            tapped.Clear();
             foreach (var k in nextDown) { down.Add(k); held.Add(k); }
             foreach (var k in nextUp) { up.Add(k); held.Remove(k); }
             nextDown.Clear(); nextUp.Clear();
+            // A tap is down (and held) in this frame and up in the next.
+            foreach (var k in tapped) nextUp.Add(k);
+            tapped.Clear();
             scroll = nextScroll; nextScroll = 0;
             inputString = nextString; nextString = "";
         }
