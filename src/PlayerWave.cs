@@ -89,7 +89,8 @@ public class PlayerWave : MonoBehaviour
         if (other.gameObject.tag == "Enemy")
         {
             Instantiate(Explosion, transform.position, Quaternion.identity);
-            Destroy(gameObject);
+            GetComponent<SpriteRenderer>().enabled = false;
+            enabled = false;
             StartCoroutine(Kill(2f));
         }
     }

@@ -11,7 +11,7 @@ public abstract class SceneTest
 {
     protected SceneTest(string scene = "Level1")
     {
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".json");
         Host.Reset(scene);
     }
 
