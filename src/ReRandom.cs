@@ -33,12 +33,12 @@ public class ReRandom : MonoBehaviour {
         source.PlayOneShot(ClickSounds[Random.Range(0,ClickSounds.Length)]);
         for (int i = 0; i < nums.Length; i++)
         {
+            prev_nums[i] = nums[i];
             int crap = Random.Range(0, 10);
             while(crap == prev_nums[i])
             {
                 crap = Random.Range(0, 10);
             }
-            prev_nums[i] = nums[i];
             nums[i] = crap;
             if (i != cur_pos)
             {
