@@ -52,9 +52,9 @@ public class TipButton : MonoBehaviour {
         }
 
         bool value = false;
-        int Index = SceneManager.GetActiveScene().buildIndex;
+        int Index = SceneManager.GetActiveScene().buildIndex - 2;
 
-        for (int i = 1; i < 5; i++) {
+        for (int i = 1; i < 6; i++) {
             Debug.Log(i);
             if (PlayerPrefs.GetInt("tip_num_" + i) == Index) {
                 value = true;
