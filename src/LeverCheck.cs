@@ -76,7 +76,7 @@ public class LeverCheck : MonoBehaviour {
         {
             Correct[i] = Random.value > 0.5f;
 
-            if (i == 4 && Correct[0] == Correct[1] == Correct[2] == Correct[3] == Correct[4])
+            if (i == 4 && System.Array.TrueForAll(Correct, c => c == Correct[0]))
             {
                 i = -1;
             }

@@ -24,14 +24,14 @@ public class Lights_new : MonoBehaviour {
         for (int i = 0; i < Lamps.Length; i++) {
             Lamps[i].GetComponent<SpriteRenderer>().sprite = mode[0];
         }
-        int n = UnityEngine.Random.Range(1, 9);
+        int n = UnityEngine.Random.Range(1, 10);
         if (n == previous) {
             yield return new WaitForSeconds(0);
             StartCoroutine(GenerateCode(y, previous));
             yield break;
         }
 
-        int r = UnityEngine.Random.Range(1, 2);
+        int r = UnityEngine.Random.Range(1, 3);
 
         code = code + n.ToString();
 

@@ -27,7 +27,7 @@ public class MaskCheckOld : MonoBehaviour
             txts[i].text = ((char)(97 + Random.Range(0, 26))).ToString();
         for(int i = 0; i < 8; i++)
         {
-            r = Random.Range(0, 9);
+            r = Random.Range(0, 8);
             TxtNums[i].anchoredPosition = Positions[r];
             Positions[r] = new Vector2(999, 999);
             TxtNums[i].transform.Find("Text").gameObject.GetComponent<Text>().text = r.ToString();

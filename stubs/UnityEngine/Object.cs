@@ -97,6 +97,7 @@ namespace UnityEngine
                 foreach (var need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
                     if (need != null && GetComponent(need) == null) AddComponent(need);
             var c = (Component)Activator.CreateInstance(type, true);
+            if (type.Assembly != typeof(Object).Assembly) Runtime.Defaults(c, 0);
             Attach(c);
             if (activeInHierarchy) Runtime.Activate(c);
             return c;
