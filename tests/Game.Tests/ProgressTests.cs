@@ -7,7 +7,7 @@ public class ProgressTests : SceneTest
     public ProgressTests() : base("Level5") { }
 
     [Fact]
-    public void FinishingALevelSavesProgressAndLoadsTheNext()
+    public void A07_FinishingALevelSavesProgressAndLoadsTheNext()
     {
         PlayerPrefs.SetInt("lvl", 3);
         var exit = Obj("Exit", typeof(BoxCollider2D)).AddComponent<NextLevel>();
@@ -19,7 +19,7 @@ public class ProgressTests : SceneTest
     }
 
     [Fact]
-    public void DoorOpensAndCloses()
+    public void A07_DoorOpensAndCloses()
     {
         var door = Door();
         Host.Frame();
