@@ -68,7 +68,6 @@ namespace UnityEngine
         public bool isVisible { get { return enabled; } }
     }
     public class MeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { public int positionCount; }
     public enum SpriteDrawMode { Simple, Sliced, Tiled }
     public class SpriteRenderer : Renderer
     {
@@ -117,13 +116,8 @@ namespace UnityEngine
     }
     public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; public float edgeRadius; }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
-    public class PolygonCollider2D : Collider2D { }
-    public class EdgeCollider2D : Collider2D { }
-    public class CapsuleCollider2D : Collider2D { public Vector2 size = Vector2.one; }
     public class Collider : Component { public bool enabled = true, isTrigger; public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } } }
     public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
-    public class SphereCollider : Collider { public float radius = 0.5f; }
-    public class MeshCollider : Collider { }
     public class CharacterController : Collider { }
 
     public struct ContactPoint2D { public Vector2 point, normal; }
@@ -161,7 +155,6 @@ namespace UnityEngine
         public void Play(string stateName, int layer = -1, float normalizedTime = 0) { playing = stateName; }
         public void Rebind() { }
     }
-    public class Animation : Behaviour { public bool isPlaying; public bool Play() { return isPlaying = true; } public void Stop() { isPlaying = false; } }
 
     public class AudioClip : Object
     {

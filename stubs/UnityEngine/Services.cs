@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get { return step * timeScale; } }
         public static float unscaledDeltaTime { get { return step; } }
         public static float fixedDeltaTime = step;
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static int frameCount;
         internal static float levelLoaded;
         public static float timeSinceLevelLoad { get { return time - levelLoaded; } }
@@ -33,8 +32,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static bool anyKey { get { return held.Count > 0; } }
         public static bool anyKeyDown { get { return down.Count > 0; } }
-        public static string inputString = "";
-        internal static string nextString = "";
 
         internal static void NextFrame()
         {
@@ -46,9 +43,8 @@ namespace UnityEngine
             foreach (var k in tapped) nextUp.Add(k);
             tapped.Clear();
             scroll = nextScroll; nextScroll = 0;
-            inputString = nextString; nextString = "";
         }
-        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); nextDown.Clear(); nextUp.Clear(); tapped.Clear(); scroll = nextScroll = 0; inputString = nextString = ""; mousePosition = Vector3.zero; }
+        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); nextDown.Clear(); nextUp.Clear(); tapped.Clear(); scroll = nextScroll = 0; mousePosition = Vector3.zero; }
 
         public static KeyCode KeyOf(string name)
         {
@@ -240,11 +236,10 @@ namespace UnityEngine
     public enum LogType { Error, Assert, Warning, Log, Exception }
     public static class Debug
     {
-        // Everything logged, for the host; echoed to the console when echo is set.
+        // Everything logged, for the host.
         public static readonly List<string> logs = new List<string>();
         public static readonly List<Exception> exceptions = new List<Exception>();
-        public static bool echo;
-        static void Write(LogType type, object message) { var line = type + ": " + message; logs.Add(line); if (echo) Console.WriteLine(line); }
+        static void Write(LogType type, object message) { var line = type + ": " + message; logs.Add(line); }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }

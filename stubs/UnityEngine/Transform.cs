@@ -21,8 +21,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
         internal IEnumerable<Transform> Descendants() { yield return this; foreach (var c in children.ToList()) foreach (var d in c.Descendants()) yield return d; }
 
@@ -54,7 +52,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
 
         public Vector3 lossyScale { get { var s = parentT == null ? Vector3.one : parentT.lossyScale; return Vector3.Scale(s, localScale); } }
         public Vector3 TransformPoint(Vector3 p)

@@ -50,7 +50,6 @@ namespace UnityEngine.UI
         public bool preserveAspect;
         public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = new Vector2(sprite.texture.width, sprite.texture.height); }
     }
-    public class RawImage : MaskableGraphic { public Texture texture; }
     public class Selectable : UIBehaviour { public bool interactable = true; public Graphic targetGraphic; public virtual void Select() { } }
     public class Button : Selectable
     {
@@ -94,8 +93,6 @@ namespace UnityEngine.UI
     public class BaseMeshEffect : UIBehaviour { }
     public class Shadow : BaseMeshEffect { public Color effectColor = new Color(0, 0, 0, 0.5f); public Vector2 effectDistance = new Vector2(1, -1); }
     public class Outline : Shadow { }
-    public class CanvasScaler : UIBehaviour { }
-    public class GraphicRaycaster : UIBehaviour { }
 }
 
 namespace UnityEngine
