@@ -4,7 +4,7 @@ public class CatCollect : MonoBehaviour {
     public int number;
     // Use this for initialization
     void Start () {
-        if (PlayerPrefs.GetString("cat").Substring(number - 1, 1) == "1")
+        if (PlayerPrefs.GetString("cat").PadRight(number, '0').Substring(number - 1, 1) == "1")
         {
             this.gameObject.SetActive(false);
         }
@@ -12,7 +12,7 @@ public class CatCollect : MonoBehaviour {
 	
     void OnMouseDown()
     {
-        string current = PlayerPrefs.GetString("cat");
+        string current = PlayerPrefs.GetString("cat").PadRight(number, '0');
         char[] strCast = current.ToCharArray();
         strCast[number - 1] = '1';
         current = new string(strCast);

@@ -47,6 +47,7 @@ public class Container : MonoBehaviour
         else
         {
             oth = false;
+            Check();
         }
 
     }

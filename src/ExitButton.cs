@@ -39,7 +39,7 @@ public class ExitButton : MonoBehaviour {
 	public void Goodbye () {
         if (savequit)
         {
-            PlayerPrefs.SetInt("exit", 1);
+            PlayerPrefsX.SetBool("exit_used", true);
         }
         Application.Quit();
     }

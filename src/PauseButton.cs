@@ -5,7 +5,7 @@ public class PauseButton : MonoBehaviour {
     Pause_ Main;
     // Use this for initialization
     void Start () {
-        Main = Camera.main.gameObject.GetComponent<Pause_>();
+        Main = GameObject.Find("Pause").GetComponent<Pause_>();
 	}
 	
 	public void Resume () {

@@ -12,14 +12,20 @@ namespace UnityStandardAssets._2D
         public AudioClip Jump;
         bool m_FacingRight = true;
 
-        // Walks at move * m_MaxSpeed and, when grounded, jumps with m_JumpForce.
+        // Walks at move * m_MaxSpeed and, when grounded, jumps with m_JumpForce and counts the jump in
+        // the "jumps" pref that Statistics shows.
         public void Move(float move, bool crouch, bool jump)
         {
             var body = GetComponent<Rigidbody2D>();
             if (body == null) return;
             body.velocity = new Vector2(move * m_MaxSpeed, body.velocity.y);
             if (move > 0 && !m_FacingRight || move < 0 && m_FacingRight) Flip();
-            if (m_Grounded && jump) { m_Grounded = false; body.AddForce(new Vector2(0f, m_JumpForce)); }
+            if (m_Grounded && jump)
+            {
+                m_Grounded = false;
+                body.AddForce(new Vector2(0f, m_JumpForce));
+                PlayerPrefs.SetInt("jumps", PlayerPrefs.GetInt("jumps") + 1);
+            }
         }
 
         public void Flip()

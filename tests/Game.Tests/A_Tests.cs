@@ -217,8 +217,9 @@ public class ATests : SceneTest, IDisposable
     {
         LM(); PlayerPrefs.SetInt("deaths", 3); PlayerPrefs.SetInt("jumps", 4);
         var s = Add<Statistics>("S", null, typeof(Text));
-        Host.Frame(); PlayerPrefs.SetInt("reloads", 5); Host.Frame();
-        Assert.Equal("Deaths: 3\nJumps: 4\nReloads: 5", s.txt.text);
+        Player().AddComponent<UnityStandardAssets._2D.Platformer2DUserControl>();
+        Host.Frame(); PlayerPrefs.SetInt("reloads", 5); Host.Tap(KeyCode.Space); Host.Frame(2);
+        Assert.Equal("Deaths: 3\nJumps: 5\nReloads: 5", s.txt.text);
     }
 
     [Fact]
@@ -240,7 +241,7 @@ public class ATests : SceneTest, IDisposable
         GameObject panel = null, tip = null, restart = null; AudioSource sfx = null, music = null;
         Host.Build(() =>
         {
-            Cam(typeof(Pause_)).GetComponent<Pause_>().PausePanel = panel = Off(K(null, "PausePanel"));
+            Cam(); K(null, "Pause", typeof(Pause_)).GetComponent<Pause_>().PausePanel = panel = Off(K(null, "PausePanel"));
             tip = K(null, "Tip"); restart = K(null, "Restart"); Sound();
             sfx = K(null, "Sfx", typeof(AudioSource)).GetComponent<AudioSource>(); music = K(null, "MusicManager", typeof(AudioSource)).GetComponent<AudioSource>();
             sfx.clip = music.clip = Clip(10);
@@ -370,7 +371,7 @@ public class ATests : SceneTest, IDisposable
         var win = Add<ExitButton>("Exit", e => e.savequit = true); Host.Frame();
         Assert.False(web.activeSelf); Assert.True(win.gameObject.activeSelf);
         win.Goodbye();
-        Assert.Equal(1, I("exit")); Assert.Equal(1, Application.quitCount);
+        Assert.True(PlayerPrefsX.GetBool("exit_used")); Assert.Equal(1, Application.quitCount);
     }
 
     [Fact]
@@ -480,9 +481,8 @@ public class ATests : SceneTest, IDisposable
     [Fact]
     public void A19_CatsStayCollected()
     {
-        PlayerPrefs.SetString("cat", "00000");
         var c = Add<CatCollect>("Cat", x => x.number = 3); Host.Frame(); c.SendMessage("OnMouseDown"); Host.Frame();
-        Assert.False(c); Assert.Equal("00100", PlayerPrefs.GetString("cat"));
+        Assert.False(c); Assert.Equal("001", PlayerPrefs.GetString("cat"));
         var again = Add<CatCollect>("Cat", x => x.number = 3); Host.Frame();
         Assert.False(again.gameObject.activeSelf);
     }

@@ -195,7 +195,7 @@ public class B2Tests : SceneTest
         Enter(c2.gameObject, x); Enter(c2.gameObject, c);
         Assert.True(c1.done);
         Assert.False(door.Enter);
-        Out(c2, c); Out(c2, x); Enter(c2.gameObject, c);
+        Out(c2, x);
         Assert.True(door.Enter);
     }
 
