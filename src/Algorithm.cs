@@ -60,6 +60,7 @@ public class Algorithm : MonoBehaviour {
 	/// </summary>
 	private Vector2 clawCurrentPos = new Vector2(0,0);
 	private Vector2 cellSize = new Vector2(1f, 1f);
+	private Coroutine moveAnim;
 
 	private Transform tfField;
 	private Vector2[] field;
@@ -121,9 +122,9 @@ public class Algorithm : MonoBehaviour {
 		GameObject.Find("lever").GetComponent<LeverScriptExecuting>().OnActive += Lever;
 
 		string word = "lvl_algoritm_error";
-		// Fills logs[0] to logs[6] from the localization keys with suffixes 0 to 6; the parser
+		// Fills logs[0] to logs[7] from the localization keys with suffixes 0 to 7; the parser
 		// throws these as exception messages.
-		for(int i = 0; i < 7; i++)
+		for(int i = 0; i < 8; i++)
         {
 			logs[i] = LocalizationManager.instance.GetLocalizedValue(word + i.ToString());
         }
@@ -542,7 +543,7 @@ public class Algorithm : MonoBehaviour {
 	/// for example, right(1) from (0,0) checks (1,0).
 	/// </summary>
 	private bool Move(int x, int y) {
-		StopCoroutine("MoveAnim");
+		if (moveAnim != null) StopCoroutine(moveAnim);
 
 		bool onField = false;
 		foreach (var pos in field) {
@@ -555,7 +556,7 @@ public class Algorithm : MonoBehaviour {
 		if (onField) {
 			// MoveAnim runs up to its first yield at once and reads clawCurrentPos then, so it
 			// must start before the position is updated below.
-			StartCoroutine(MoveAnim(x, y));
+			moveAnim = StartCoroutine(MoveAnim(x, y));
 			clawCurrentPos.x += x;
 			clawCurrentPos.y += y;
 		}

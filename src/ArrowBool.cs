@@ -28,7 +28,7 @@ public class ArrowBool : MonoBehaviour
                 Renderer.sprite = Imgs[0];
             }
         }
-        if (Objs != null)
+        if (Objs.Length != 0)
         {
             //0 - NOT
             //1 - UP

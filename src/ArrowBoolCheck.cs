@@ -51,7 +51,7 @@ public class ArrowBoolCheck : MonoBehaviour
             {
                 // x - up, o - down
                 d1++;
-                generated.Replace(i.ToString(), "x");
+                generated = generated.Replace(i.ToString(), "x");
                 if (Type == BoolCheckType.Movement)
                 {
                     Hands[i].localScale = new Vector2(1, -1);
@@ -78,7 +78,7 @@ public class ArrowBoolCheck : MonoBehaviour
                 {
                     Hands[i].localScale = new Vector2(1, 1);
                 }
-                generated.Replace(i.ToString(), "o");
+                generated = generated.Replace(i.ToString(), "o");
                 if (Type == BoolCheckType.Parity) {
                     Numbers[i] = odd[Random.Range(0, odd.Length)];
                 }
@@ -140,7 +140,7 @@ public class ArrowBoolCheck : MonoBehaviour
             txt.text = string.Join("|", System.Array.ConvertAll(Numbers, x => x.ToString()));
         }
         int check = 0;
-        for (int i = 1; i < Correct.Length; i++)
+        for (int i = 0; i < Correct.Length; i++)
         {
             if (Correct[i])
             {

@@ -12,7 +12,7 @@ public class ArrowsCheck : MonoBehaviour
     {
         for (int i = 0; i < Correct.Length; i++)
         {
-            Correct[i] = UnityEngine.Random.Range(1, 3);
+            Correct[i] = UnityEngine.Random.Range(1, 5);
         }
     }
     public void Check()
@@ -28,6 +28,10 @@ public class ArrowsCheck : MonoBehaviour
                 if (objs[i].pos != Correct[i])
                 {
                     break;
+                }
+                if (i == objs.Length - 1)
+                {
+                    Open();
                 }
             }
         }

@@ -29,7 +29,7 @@ public class BrokenRoof : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.tag == "Player" && !col.GetComponent<UnityStandardAssets._2D.PlatformerCharacter2D>().m_Grounded)
+        if (enabled && col.tag == "Player" && !col.GetComponent<UnityStandardAssets._2D.PlatformerCharacter2D>().m_Grounded)
         {
             Hit();
         }

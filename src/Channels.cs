@@ -41,7 +41,7 @@ public class Channels : MonoBehaviour
                 List[ActiveChannel].ChannelImg.SetActive(true);
                 List[0].ChannelImg.gameObject.SetActive(false);
             }
-            else if (i == List[ActiveChannel + 1].ChannelNumber)
+            else if (ActiveChannel + 1 < List.Length && i == List[ActiveChannel + 1].ChannelNumber)
             {
                 List[ActiveChannel].ChannelImg.SetActive(false);
                 List[0].ChannelImg.SetActive(false);

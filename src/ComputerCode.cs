@@ -1,6 +1,7 @@
 /*
  * Builds a password from five random picks of the symbols array at start, saves it to PlayerPrefs
- * and shows it in a text that is visible only while any collider is inside this trigger.
+ * and shows it in a text that is visible only while any collider is inside this trigger, counted
+ * by inside.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,6 +12,7 @@ public class ComputerCode : MonoBehaviour
     public Text data;
     private string password;
     private int i = 0;
+    private int inside;
 
     void Start()
     {
@@ -40,11 +42,13 @@ public class ComputerCode : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
+        inside++;
         data.gameObject.SetActive(true);
     }
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        data.gameObject.SetActive(false);
+        if (--inside == 0)
+            data.gameObject.SetActive(false);
     }
 }

@@ -15,7 +15,7 @@ public class CraftBlock : MonoBehaviour
 
     void OnMouseDown()
     {
-        StartCoroutine(Dig());
+        StartCoroutine("Dig");
     }
 
     void OnMouseOver()
@@ -48,7 +48,7 @@ public class CraftBlock : MonoBehaviour
             cursor.transform.Find("Destroy").gameObject.SetActive(false);
             main.digging = false;
             main.source.Stop();
-            StopCoroutine(Dig());
+            StopCoroutine("Dig");
         }
     }
 }

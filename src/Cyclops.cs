@@ -15,7 +15,7 @@ public class Cyclops : MonoBehaviour {
         x = player.GetComponent<Transform>().transform.localScale.x;
         gameObject.GetComponent<Transform>().transform.localScale = new Vector3(-x, 1, 1);
 
-        if (Input.GetKeyDown("D"))
+        if (Input.GetKeyDown("d"))
             ach = false;
 
     }

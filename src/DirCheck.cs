@@ -31,17 +31,18 @@ public class DirCheck : MonoBehaviour
         Check();
     }
 
-    public void Remove()
+    public void Remove(int ID)
     {
-        Current.RemoveAt(Current.Count - 1);
-        Check();
+        Current.Remove(ID);
+        if (Current.Count > 0)
+            Check();
 
     }
     public void Check()
     {
         int a = Current.Count - 1;
         int i = 0;
-        while (i == prev)
+        while (i == prev && CorrectSounds.Length > 1)
             i = UnityEngine.Random.Range(0, CorrectSounds.Length);
         prev = i;
         Debug.Log(i);

@@ -25,7 +25,7 @@ public class DirObj : MonoBehaviour {
         }
         else
         {
-            Main.Remove();
+            Main.Remove(ID);
             Deactive();
         }
     }

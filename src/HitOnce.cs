@@ -21,10 +21,8 @@ public class HitOnce : MonoBehaviour {
     }
     IEnumerator Hit()
     {
-        source.PlayOneShot(HitSound, 1f);
-        // The hit is marked done only once the source has stopped playing, so hited stays false
-        // while the sound is still playing.
-        yield return new WaitWhile(() => source.isPlaying);
         hited = true;
+        source.PlayOneShot(HitSound, 1f);
+        yield return new WaitWhile(() => source.isPlaying);
     }
 }

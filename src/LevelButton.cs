@@ -105,7 +105,7 @@ using UnityEngine.UI;
                 var temp = PlayerPrefs.GetString("secret");
                 // Character LevelValue - 1 of the secret string is this level's flag, so secret
                 // level 1 reads the first character.
-                if (temp.Substring(LevelValue - 1, 1) == "1")
+                if (LevelValue <= temp.Length && temp.Substring(LevelValue - 1, 1) == "1")
                 {
                     unlocked = true;
                     transform.Find("Lock").gameObject.SetActive(false);

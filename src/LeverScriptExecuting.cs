@@ -27,13 +27,13 @@ public class LeverScriptExecuting : MonoBehaviour
 
     private void Start()
     {
+        Source = GetComponentInParent<AudioSource>();
+        Renderer = GetComponent<SpriteRenderer>();
         // A lever set Active in the inspector raises OnActive once at start.
         if (Active)
         {
             Use(ref Active);
         }
-        Source = GetComponentInParent<AudioSource>();
-        Renderer = GetComponent<SpriteRenderer>();
         if (PlayerPrefs.GetString("Language") == "Russian")
         {
             txt.font = (Font)Resources.Load("Fonts/Russian");

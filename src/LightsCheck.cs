@@ -21,7 +21,7 @@ public class LightsCheck : MonoBehaviour
         for (int i = 0; i < s.Length; i++)
         {
             string temps = s.Substring(i, 1);
-            if (temps != "x" && temps != "-")
+            if (temps != "x" && temps != "-" && temps != " ")
             {
                 s = s.Replace(temps, "o");
             }

@@ -58,8 +58,7 @@ public class Loader : MonoBehaviour {
             PlayerPrefs.SetInt("loadlvl", lvlvalue + 2);
             StartCoroutine(AsynchronousLoad());
         }
-
-        if (this.gameObject.name == "Boss") {
+        else if (this.gameObject.name == "Boss") {
             SceneManager.LoadScene("Loader2");
         }
         else if (!string.IsNullOrEmpty(levelname)) {

@@ -1,7 +1,7 @@
 /*
  * On Start, keeps normal alive across scene loads and activates it when neither MusicManager nor
- * MusicPlaylist exists. It then makes track the manager's clip and the first entry in the
- * playlist.
+ * MusicPlaylist exists. It then makes track the clip of the manager and the first entry of the
+ * playlist that exist.
  */
 using UnityEngine;
 
@@ -21,7 +21,9 @@ public class NewMusic : MonoBehaviour {
         {
             normal.SetActive(true);
         }
-        manager.GetComponent<AudioSource>().clip = track;
-        playlist.GetComponent<MusicPlaylist>().MusicList[0] = track;
+        if (manager != null)
+            manager.GetComponent<AudioSource>().clip = track;
+        if (playlist != null)
+            playlist.GetComponent<MusicPlaylist>().MusicList[0] = track;
     }
 }

@@ -52,7 +52,7 @@ public class Obj : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (obs == Objects.Lever)
+        if (obs == Objects.Lever && other.gameObject.tag == "Player")
         {
             // GetKeyDown is true only on the frame of the press, and used keeps each lever from
             // counting twice.
@@ -68,7 +68,7 @@ public class Obj : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (obs == Objects.Lever)
+        if (obs == Objects.Lever && other.gameObject.tag == "Player")
         {
             text.gameObject.SetActive(false);
         }

@@ -30,6 +30,9 @@ public class Op : MonoBehaviour {
     }
 
     public void Check () {
+        // A button or gate can signal this one before its own Start has run, so Start sets it up
+        // first.
+        if (Source == null) { Start(); return; }
         switch (Fn)
         {
             case FType.and:

@@ -43,6 +43,8 @@ public class OpSwitch : MonoBehaviour
 
     public void Check()
     {
+        // As in Op, a signal can come before Start has run.
+        if (Source == null) { Start(); return; }
         if (LeftSide)
         {
             NextOps[0].In[Num] = In[Status];
@@ -99,14 +101,14 @@ public class OpSwitch : MonoBehaviour
                 }
                 Wires2.GetComponent<Animator>().SetBool("Active", In[0]);
             }
+        }
 
-            if (LeftSide && In[Status])
-            {
-                Source.PlayOneShot(ConnectSounds[Random.Range(0, ConnectSounds.Length)]);
-            } else if (!LeftSide && In[0])
-            {
-                Source.PlayOneShot(ConnectSounds[Random.Range(0, ConnectSounds.Length)]);
-            }
+        if (LeftSide && In[Status])
+        {
+            Source.PlayOneShot(ConnectSounds[Random.Range(0, ConnectSounds.Length)]);
+        } else if (!LeftSide && In[0])
+        {
+            Source.PlayOneShot(ConnectSounds[Random.Range(0, ConnectSounds.Length)]);
         }
     }
 }

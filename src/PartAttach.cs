@@ -20,7 +20,7 @@ public class PartAttach : MonoBehaviour {
     {
         if (col.name == obj)
         {
-            if (col.transform.rotation.z < 6f && col.transform.rotation.z > -6f)
+            if (Mathf.Abs(Mathf.DeltaAngle(col.transform.eulerAngles.z, 0)) < 6f)
             {
                 if (obj == "handR_stick" && parts.Hip)
                 {
@@ -61,7 +61,7 @@ public class PartAttach : MonoBehaviour {
     {
         if (col.name == obj)
         {
-            if (col.transform.rotation.z < 6f && col.transform.rotation.z > -6f)
+            if (Mathf.Abs(Mathf.DeltaAngle(col.transform.eulerAngles.z, 0)) < 6f)
             {
 
                 if (obj == "leg_stick")

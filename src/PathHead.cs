@@ -244,9 +244,10 @@ public class PathHead : MonoBehaviour {
     }
 
     void Defeat() {
-        if (currentX != 0 && currentX != 9 && currentY != 0 && currentY != 9) {
-            if (boolArray2D[currentY + 1, currentX] && boolArray2D[currentY - 1, currentX] &&
-                boolArray2D[currentY, currentX + 1] && boolArray2D[currentY, currentX - 1]) {
+        // Any cell but a corner: a side on the border counts as blocked.
+        if ((currentX != 0 && currentX != 9) || (currentY != 0 && currentY != 9)) {
+            if ((currentY == 9 || boolArray2D[currentY + 1, currentX]) && (currentY == 0 || boolArray2D[currentY - 1, currentX]) &&
+                (currentX == 9 || boolArray2D[currentY, currentX + 1]) && (currentX == 0 || boolArray2D[currentY, currentX - 1])) {
                 StartCoroutine(Delay());
             }
         }

@@ -16,15 +16,17 @@ public class Programmer : MonoBehaviour {
     public bool moving;
     public bool right;
     public int force;
+    private Coroutine running;
     void Start()
     {
+        // Running puts the player at the start first; the platforms then wait for a program.
+        running = StartCoroutine(Running());
         foreach (PlatformMover pl in Platforms)
         {
             pl.enabled = false;
             pl.platform.transform.position = pl.myWaypoints[0].transform.position;
         }
         txt = GetComponent<Text>();
-        StartCoroutine(Running());
     }
     public void Read()
     {
@@ -37,7 +39,8 @@ public class Programmer : MonoBehaviour {
     {
         if (Commands != null)
         {
-            StartCoroutine(Running());
+            if (running != null) StopCoroutine(running);
+            running = StartCoroutine(Running());
         }
 
     }
@@ -62,10 +65,13 @@ public class Programmer : MonoBehaviour {
                     ErrorText.text = "ERROR! \nForce can't be negative";
                     StartCoroutine(Error());
                 }
-                Exe.Command = CommandType.Left;
-                Exe.Force = force;
-                Exe.enabled = true;
-                yield return new WaitWhile(() => Exe.enabled == true);
+                else
+                {
+                    Exe.Command = CommandType.Left;
+                    Exe.Force = force;
+                    Exe.enabled = true;
+                    yield return new WaitWhile(() => Exe.enabled == true);
+                }
             }
             else
             if (word.ToLower().StartsWith("right"))

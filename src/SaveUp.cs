@@ -13,5 +13,6 @@ public class SaveUp : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         MessageBox.Show("lol", "ERROR", CBoxButton.OK, MsgBoxIcon.Error);
+        enabled = false;
     }
 }

@@ -41,7 +41,7 @@ public class Sign : MonoBehaviour
 	
 	void OnTriggerEnter2D(Collider2D col)
     {
-		if (col.gameObject.name == "Player")
+		if (enabled && col.gameObject.name == "Player")
         {
             if (single)
             {

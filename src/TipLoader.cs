@@ -13,6 +13,6 @@ public class TipLoader : MonoBehaviour {
 
     void LangLoad() {
         json = File.ReadAllText(Application.streamingAssetsPath + "/English.json");
-        _tip = JsonUtility.FromJson<Tip>(json);
+        JsonUtility.FromJsonOverwrite(json, _tip);
     }
 }

@@ -21,7 +21,7 @@ public class TorpedoSpawn : MonoBehaviour
         if (lastx != x)
         {
             Instantiate(torpedo, new Vector3(x, 20), Quaternion.identity);
-            x = lastx;
+            lastx = x;
         }
         else
         {

@@ -13,6 +13,8 @@ public class TriggerText : MonoBehaviour
     public Text txt;
     void OnTriggerEnter2D(Collider2D col)
     {
+        // Trigger messages still reach a disabled component, so once done it ignores them.
+        if (!enabled) return;
         // Matches by name only, tag only, or both, depending on which fields are set. If neither
         // is set, nothing matches.
         if (ObjTag == string.Empty && ObjName != string.Empty)

@@ -31,6 +31,8 @@ public class Typing : MonoBehaviour
                         kcode2 = k.ToString().Substring(5, 1);
                     else if (k.ToString().Contains("Keypad"))
                         kcode2 = k.ToString().Substring(6, 1);
+                    else
+                        kcode2 = "";
                     _input += kcode2;
                 }
                 // Input only grows, so the target can appear anywhere. For example, typing 3, 1, 2

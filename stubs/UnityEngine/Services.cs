@@ -48,7 +48,8 @@ namespace UnityEngine
 
         public static KeyCode KeyOf(string name)
         {
-            name = name.ToLowerInvariant();
+            // Unity's key names are lower case ("space", "a"); any other case is unknown.
+            if (name != name.ToLowerInvariant()) throw new ArgumentException("Input Key named: " + name + " is unknown");
             switch (name)
             {
                 case "space": return KeyCode.Space;

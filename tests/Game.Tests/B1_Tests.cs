@@ -33,7 +33,7 @@ public class B1Tests : SceneTest
         return Add<Algorithm>("algorithm", a =>
         {
             a.programText = C<InputField>("input", typeof(InputField)); a.logText = log; a.fake = At("fake", 0, -1).transform;
-            a.claw = At("claw", 0, 0, null, typeof(SpriteRenderer)).transform; a.clawSprites = Sp(2); a.logs = new string[7]; a.unlockPointsWithDoor = ups; init?.Invoke(a);
+            a.claw = At("claw", 0, 0, null, typeof(SpriteRenderer)).transform; a.clawSprites = Sp(2); a.logs = new string[8]; a.unlockPointsWithDoor = ups; init?.Invoke(a);
         }, typeof(AudioSource));
     }
     static GameObject Hero(float x, float y)

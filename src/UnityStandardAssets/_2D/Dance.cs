@@ -110,7 +110,7 @@ namespace UnityStandardAssets._2D
             if (!Flow)
             {
                 StopCoroutine(Flowing());
-                StartCoroutine(Flowing());
+                StartCoroutine("Flowing");
             }
             if (Used && !InCol)
             {
@@ -143,8 +143,8 @@ namespace UnityStandardAssets._2D
         IEnumerator Wait()
         {
             yield return new WaitForSeconds(110);
-            StopCoroutine(Flowing());
-            yield return new WaitUntil(() => GameObject.FindGameObjectsWithTag("Stuff") != null);
+            StopCoroutine("Flowing");
+            yield return new WaitUntil(() => GameObject.FindGameObjectsWithTag("Stuff").Length == 0);
             yield return new WaitForSeconds(3);
             Stop();
         }
@@ -178,6 +178,7 @@ namespace UnityStandardAssets._2D
             Destroy(GetComponent<Dance>());
             transform.Find("Grid").gameObject.SetActive(false);
             music2.mute = false;
+            music2.UnPause();
 
 
         }
@@ -185,7 +186,7 @@ namespace UnityStandardAssets._2D
 
         void Dancing()
         {
-            StartCoroutine(Flowing());
+            StartCoroutine("Flowing");
             StartCoroutine(Wait());
             music.enabled = true;
             transform.Find("Grid").gameObject.SetActive(true);

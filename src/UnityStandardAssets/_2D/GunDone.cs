@@ -30,7 +30,7 @@ namespace UnityStandardAssets._2D
         {
             Player = GameObject.FindGameObjectWithTag("Player");
             source = GetComponent<AudioSource>();
-            StartCoroutine(Shoot());
+            StartCoroutine("Shoot");
         }
 
         IEnumerator Shoot()
@@ -88,10 +88,10 @@ namespace UnityStandardAssets._2D
             {
                 if (Started)
                 {
-                    if (!timeUp)
+                    if (!timeUp && !shot)
                     {
                         shot = true;
-                        StopCoroutine(Shoot());
+                        StopCoroutine("Shoot");
                         StartCoroutine(Check());
                     }
                 }
