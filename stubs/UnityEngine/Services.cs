@@ -269,7 +269,7 @@ namespace UnityEngine
                         .Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField), true)).Cast<System.Reflection.MemberInfo>().ToList();
             }
         }
-        public static T FromJson<T>(string json) { return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, settings); }
+        public static T FromJson<T>(string json) { if (typeof(Component).IsAssignableFrom(typeof(T))) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + typeof(T).Name + "'."); return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, settings); }
         public static object FromJson(string json, Type type) { return Newtonsoft.Json.JsonConvert.DeserializeObject(json, type, settings); }
         public static void FromJsonOverwrite(string json, object target) { Newtonsoft.Json.JsonConvert.PopulateObject(json, target, settings); }
         public static string ToJson(object obj, bool prettyPrint = false) { return Newtonsoft.Json.JsonConvert.SerializeObject(obj, prettyPrint ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None, settings); }

@@ -137,6 +137,8 @@ public class ATests : SceneTest, IDisposable
         var s = Select(LevelMode.SECRET, "S1", "S2");
         Host.Frame();
         Assert.True(On(s[0], "Lock")); Assert.False(On(s[1], "Lock"));
+        var sm = s[0].GetComponentInParent<LevelsMenu>(); sm.ChangePage(true);
+        Assert.True(On(s[0], "Lock") && On(s[1], "Lock")); sm.ChangePage(false);
         s[1].Load(); Host.Frame();
         Assert.Equal(114, I("loadlvl"));
     }
@@ -302,8 +304,9 @@ public class ATests : SceneTest, IDisposable
     public void A12_ATipLevelShowsItsTipAtOnceAndDropsIt()
     {
         Host.Open("Level3"); PlayerPrefs.SetInt("lvl", 1); PlayerPrefsX.SetBool("TipsUsed", true); PlayerPrefs.SetInt("tip_num_5", 3);
-        var t = Tips(out _);
+        var t = Tips(out _); LM(); var tip = Add<Tip>("T", x => x.key = "", typeof(Text)); var tl = Add<TipLoader>("TL", x => x._tip = tip);
         Host.Frame(2);
+        Assert.Contains("lvl_algoritm_error0", tl.json); Assert.Same(tip, tl._tip); Assert.Empty(Debug.exceptions);
         Assert.True(On(t, "TipButton"));
         t.Use();
         Assert.True(PlayerPrefsX.GetBool("tip_used_5")); Assert.NotNull(t.transform.Find("TipButton").GetComponent<Rigidbody2D>());
@@ -400,6 +403,8 @@ public class ATests : SceneTest, IDisposable
     [Fact]
     public void A17_PlaylistPlaysOnByRepeatMode()
     {
+        var normal = Off(K(null, "Music")); Add<NewMusic>("NM", n => n.normal = normal); Host.Frame();
+        Assert.True(normal.activeSelf); Assert.Empty(Debug.exceptions);
         var mm = Obj("MusicManager", typeof(AudioSource), typeof(MusicManager)).GetComponent<MusicManager>(); var src = mm.GetComponent<AudioSource>();
         AudioClip a = Clip(0.1f), b = Clip(0.1f);
         Add<MusicPlaylist>("MusicPlaylist", p => p.MusicList = new[] { a, b });
@@ -433,6 +438,8 @@ public class ATests : SceneTest, IDisposable
         PlayerPrefs.SetString("secret", "0010000000"); PlayerPrefs.SetInt("deaths", 2);
         Obj("B", typeof(SecretAch)); Obj("F", typeof(FianlAchiev)); Host.Frame();
         Assert.True(Ach("ACH_FIRST_SECRET")); Assert.True(Ach("ACH_COMPLETE")); Assert.False(Ach("ACH_NO_DEATHS"));
+        var cy = Add<Cyclops>("Cy", c => c.player = K(null, "P")); Host.Frame();
+        Host.Tap(KeyCode.D); Host.Frame(2); Assert.False(cy.ach); Assert.Empty(Debug.exceptions);
     }
 
     [Fact]

@@ -57,6 +57,8 @@ public class B1Tests : SceneTest
         Assert.True(Host.Until(() => p.transform.parent == null, 900));
         Assert.True(Near(a.claw.position, 2, 1) && Near(p.transform.position, 2, 0));
         Assert.True(p.GetComponent<Rigidbody2D>().gravityScale == 3 && p.GetComponent<PlatformerCharacter2D>().enabled);
+        var on = Add<LeverScriptExecuting>("lever", l => { l.Turn = Sp(2); l.words = new[] { "a", "b" }; l.txt = T(); l.Active = true; }, typeof(SpriteRenderer), typeof(AudioSource));
+        Host.Frame(); Assert.Same(on.Turn[1], on.GetComponent<SpriteRenderer>().sprite);
         Assert.Empty(Debug.exceptions);
     }
 
@@ -128,6 +130,15 @@ public class B1Tests : SceneTest
         Host.Frame();
         Assert.True(door.Enter);
         Assert.All(arrows, a => Assert.True(a.tag == "Enemy" && !a && !a.GetComponent<SpriteRenderer>().enabled));
+        var rnd = new Arrow[3]; var d2 = Door();
+        var ck = Add<ArrowsCheck>("arrows", c =>
+        {
+            for (int i = 0; i < 3; i++) rnd[i] = Child("arrow", c.transform, typeof(Rigidbody2D), typeof(HitOnce), typeof(Arrow), typeof(SpriteRenderer)).GetComponent<Arrow>();
+            c.objs = rnd; c.Correct = new int[3]; c.door = d2; c.sprts = rnd.Select(a => a.GetComponent<SpriteRenderer>()).ToArray(); c.Randomize = true;
+        });
+        Host.Frame();
+        for (int i = 0; i < 3; i++) do rnd[i].SendMessage("OnMouseDown"); while (rnd[i].pos != ck.Correct[i]);
+        Assert.True(d2.Enter);
     }
 
     ArrowBoolCheck Switches(BoolCheckType type, Action<ArrowBoolCheck> init = null)

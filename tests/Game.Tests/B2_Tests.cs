@@ -37,6 +37,8 @@ public class B2Tests : SceneTest
         for (int k = 0; k < 60; k++) tv.ChannelTurn(true);
         Assert.True(Ach("ACH_TV_CHANNELS"));
         Assert.Equal("99", tv.txt.text);
+        tv.ChannelTurn(false); tv.ChannelTurn(false); tv.ChannelTurn(true);
+        Assert.True(Img(0).activeSelf && tv.txt.text == "98"); tv.ChannelTurn(true);
         for (int k = 0; k < 58; k++) tv.ChannelTurn(false);
         Assert.True(Img(2).activeSelf && !Img(0).activeSelf && !Img(3).activeSelf);
         tv.DontPress();
@@ -248,6 +250,9 @@ public class B2Tests : SceneTest
         Host.Tap(KeyCode.Mouse1); Host.Frame(2);
         Assert.Equal(0, main.blocks);
         Assert.Null(GameObject.Find("Block(Clone)"));
+        Dig(blocks[1], 0.5f); Host.Hold(KeyCode.Mouse0); Host.Frame(); blocks[1].SendMessage("OnMouseDown"); blocks[1].SendMessage("OnMouseOver");
+        Host.Seconds(0.6f); Assert.True(blocks[1]);
+        Host.Seconds(0.5f); Assert.False(blocks[1]);
     }
 
     Dance Floor()
@@ -286,8 +291,10 @@ public class B2Tests : SceneTest
     [Fact]
     public void B25_TenWrongKeysStopTheDance()
     {
-        var d = Floor();
+        var d = Floor(); var mm = GameObject.Find("MusicManager").GetComponent<AudioSource>();
+        mm.clip = AudioClip.Create("m", 441000, 1, 44100, false); mm.loop = true; mm.Play();
         Host.Tap(KeyCode.E); Host.Frame(3);
+        Assert.False(mm.isPlaying);
         Assert.True(d.transform.Find("Grid").gameObject.activeSelf);
         Assert.False(pl.GetComponent<BoxCollider2D>().enabled);
         for (int k = 0; k < 10; k++) { Host.Tap(KeyCode.W); Host.Frame(2); }
@@ -295,6 +302,7 @@ public class B2Tests : SceneTest
         Assert.Equal(LocalizationManager.instance.GetLocalizedValue("lvl_dance16"), d.txt.text);
         Assert.False(door.Enter);
         Assert.True(pl.GetComponent<BoxCollider2D>().enabled);
+        Assert.True(mm.isPlaying && !mm.mute);
     }
 
     [Fact]

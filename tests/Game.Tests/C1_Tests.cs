@@ -31,7 +31,10 @@ public class C1Tests : SceneTest
         Click(b[2]); Click(b[1]);
         Assert.Empty(m.Current);
         Assert.All(b, o => Assert.False(o.Pressed));
-        foreach (int i in new[] { 2, 0, 1 }) { Assert.False(door.Enter); Click(b[i]); }
+        Click(b[2]); Click(b[2]); Assert.Empty(m.Current);
+        Click(b[2]); Click(b[0]); Click(b[2]); Assert.Empty(m.Current); Assert.All(b, o => Assert.False(o.Pressed));
+        m.CorrectSounds = Au(1);
+        Assert.True(System.Threading.Tasks.Task.Run(() => { foreach (int i in new[] { 2, 0, 1 }) { Assert.False(door.Enter); Click(b[i]); } }).Wait(5000));
         Assert.True(door.Enter);
         Assert.Same(b[1].Imgs[1], b[1].GetComponent<SpriteRenderer>().sprite);
         Assert.Empty(Debug.exceptions);

@@ -89,7 +89,7 @@ public class C2Tests : SceneTest
         var ld = Add<Loader>("ld", l => { l.levelname = "Menu"; l.time = 1; l.enabled = false; l.GetComponent<Animator>().enabled = false; }, typeof(Animator));
         var last = Add<Last>("last", l => { l.text = hint; l.scrpt1 = ld; l.scrpt2 = ld.GetComponent<Animator>(); }, typeof(BoxCollider2D));
         var p = Player(); Host.Frame(); Enter(last.gameObject, p); Assert.True(hint.activeSelf);
-        Host.Tap(KeyCode.E); Host.Frame(); last.SendMessage("OnTriggerStay2D", C(p));
+        Host.Tap(KeyCode.E); Host.Frame();
         Assert.False(hint.activeSelf); Assert.True(ld.enabled && last.scrpt2.enabled && !last.enabled);
         Host.Seconds(1.1f); Assert.Equal("Menu", SceneManager.GetActiveScene().name);
     }

@@ -177,7 +177,10 @@ public class D1Tests : SceneTest
         Host.Frame();
         Click(b[0]); Assert.False(and.Out); Click(b[1]); Assert.True(and.Out && On<Animator>(b[1].Wire).GetBool("Active"));
         Assert.Same(b[1].Imgs[1], On<SpriteRenderer>(b[1].gameObject).sprite); Assert.False(d.Enter);
-        Click(sw); Assert.True(d.Enter && On<Animator>(xor.Wire).GetBool("Active")); Assert.Empty(Debug.exceptions);
+        Click(sw); Assert.True(d.Enter && On<Animator>(xor.Wire).GetBool("Active"));
+        var d2 = D(); var b2 = Add<OpButton>("btn", x => { x.Imgs = new[] { new Sprite(), new Sprite() }; x.Wire = W(); }, typeof(SpriteRenderer), typeof(AudioSource));
+        b2.NextOp = Gate(FType.invert, d2.gameObject).gameObject; Host.Frame();
+        Assert.True(d2.Enter); Assert.Empty(Debug.exceptions);
     }
 
     [Fact]
@@ -195,6 +198,7 @@ public class D1Tests : SceneTest
             sl[i] = Add<PartAttach>("slot", a => a.obj = st[i].name, typeof(BoxCollider2D)); sl[i].transform.SetParent(body); sl[i].transform.position = new Vector3(i - 3, 2);
         }
         Host.Frame(); Assert.False(fl.activeSelf);
+        st[0].transform.rotation = Quaternion.Euler(0, 0, 30); Enter(sl[0].gameObject, st[0]); Assert.False(su.Hip); st[0].transform.rotation = Quaternion.identity;
         for (int i = 0; i < 6; i++)
         {
             var s = cam.WorldToScreenPoint(st[i].transform.position); Host.Mouse(s.x, s.y); Host.Frame();
@@ -219,6 +223,8 @@ public class D1Tests : SceneTest
         Assert.False(pl.activeSelf); Assert.True(ph.gamePanel.gameObject.activeSelf && tp[1].gameObject.activeSelf);
         var b = Obj("b", typeof(Button)); b.transform.position = new Vector3(80, 144); ph.Spawn(On<Button>(b));
         Assert.Same(ph.cellTrue, On<Image>(GameObject.Find("07")).sprite); Host.Frame(6);
+        ph.boolArray2D[0, 6] = ph.boolArray2D[0, 8] = ph.boolArray2D[1, 7] = true; Host.Tap(KeyCode.W); Host.Frame(); Host.Seconds(1.1f);
+        Assert.False(ph.boolArray2D[0, 7] || ph.boolArray2D[0, 6]); ph.Spawn(On<Button>(b)); Host.Frame(6);
         foreach (var c in "ASDWASAWDSAWDSDWASDSA") { Assert.False(d.Enter); Host.Tap((KeyCode)c + 32); Host.Frame(7); }
         Assert.True(d.Enter && pl.activeSelf); Assert.False(ph.enabled);
     }
@@ -309,8 +315,8 @@ public class D1Tests : SceneTest
         string seen = null;
         using (var tm = new F.Timer { Interval = 100 })
         {
-            tm.Tick += (o, e) => { foreach (var f in F.Application.OpenForms.Cast<F.Form>().ToList()) { seen = f.Text + f.Controls.OfType<F.Button>().First().Text; f.AcceptButton.PerformClick(); } };
-            Add<SaveUp>("save"); tm.Start(); Host.Frame();
+            tm.Tick += (o, e) => { foreach (var f in F.Application.OpenForms.Cast<F.Form>().ToList()) { seen += f.Text + f.Controls.OfType<F.Button>().First().Text; f.AcceptButton.PerformClick(); } };
+            Add<SaveUp>("save"); tm.Start(); Host.Frame(3);
         }
         Assert.Equal("ERROROK", seen); Assert.Empty(Debug.exceptions);
     }

@@ -65,6 +65,8 @@ public class D2Tests : SceneTest
         Host.Frame(); Assert.Equal("", t.text); Assert.Equal("Bye", talk.GetComponent<Text>().text);
         Enter(s.gameObject, p); Assert.Equal("k", t.text);
         s.SendMessage("OnTriggerExit2D", p.GetComponent<Collider2D>()); Assert.Equal("", t.text); Assert.False(s.enabled);
+        talk = Add<Talk>("Talk", x => { x.txt = new TextAsset("zero0x\nHello1x\nBye2x"); x.textlines = new string[0]; }, typeof(Text));
+        Host.Frame(); Assert.Equal("zero", talk.GetComponent<Text>().text);
     }
 
     static T Snk<T>() where T : Component
