@@ -1,7 +1,6 @@
 /*
  * Builds a password from five random picks of the symbols array at start, saves it to PlayerPrefs
- * and shows it in a text that is visible only while any collider is inside this trigger, counted
- * by inside.
+ * and shows it in a text that is visible only while any collider is inside this trigger.
  */
 using UnityEngine;
 using UnityEngine.UI;

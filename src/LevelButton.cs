@@ -104,7 +104,7 @@ using UnityEngine.UI;
             case LevelMode.SECRET:
                 var temp = PlayerPrefs.GetString("secret");
                 // Character LevelValue - 1 of the secret string is this level's flag, so secret
-                // level 1 reads the first character.
+                // level 1 reads the first character; a level past its end stays locked.
                 if (LevelValue <= temp.Length && temp.Substring(LevelValue - 1, 1) == "1")
                 {
                     unlocked = true;
