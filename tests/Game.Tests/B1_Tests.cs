@@ -117,13 +117,14 @@ public class B1Tests : SceneTest
     [Fact]
     public void B04_ArrowsTurnedTo241OpenDoorAndBecomeEnemies()
     {
+        ArrowsCheck Arrows(Arrow[] objs, Door d, bool random) => Add<ArrowsCheck>("arrows", c =>
+        {
+            for (int i = 0; i < 3; i++) objs[i] = Child("arrow", c.transform, typeof(Rigidbody2D), typeof(HitOnce), typeof(Arrow)).GetComponent<Arrow>();
+            c.objs = objs; c.Correct = new int[3]; c.door = d; c.sprts = objs.Select(a => a.gameObject.AddComponent<SpriteRenderer>()).ToArray(); c.Randomize = random;
+        });
         var door = Door();
         var arrows = new Arrow[3];
-        Add<ArrowsCheck>("arrows", c =>
-        {
-            for (int i = 0; i < 3; i++) arrows[i] = Child("arrow", c.transform, typeof(Rigidbody2D), typeof(HitOnce), typeof(Arrow)).GetComponent<Arrow>();
-            c.objs = arrows; c.Correct = new int[3]; c.door = door; c.sprts = arrows.Select(a => a.gameObject.AddComponent<SpriteRenderer>()).ToArray();
-        });
+        Arrows(arrows, door, false);
         Host.Frame();
         foreach (var i in new[] { 0, 1, 1, 1 }) { Assert.False(door.Enter); arrows[i].SendMessage("OnMouseDown"); }
         Assert.Equal(90, arrows[0].transform.eulerAngles.z, 3);
@@ -131,11 +132,7 @@ public class B1Tests : SceneTest
         Assert.True(door.Enter);
         Assert.All(arrows, a => Assert.True(a.tag == "Enemy" && !a && !a.GetComponent<SpriteRenderer>().enabled));
         var rnd = new Arrow[3]; var d2 = Door();
-        var ck = Add<ArrowsCheck>("arrows", c =>
-        {
-            for (int i = 0; i < 3; i++) rnd[i] = Child("arrow", c.transform, typeof(Rigidbody2D), typeof(HitOnce), typeof(Arrow), typeof(SpriteRenderer)).GetComponent<Arrow>();
-            c.objs = rnd; c.Correct = new int[3]; c.door = d2; c.sprts = rnd.Select(a => a.GetComponent<SpriteRenderer>()).ToArray(); c.Randomize = true;
-        });
+        var ck = Arrows(rnd, d2, true);
         Host.Frame();
         for (int i = 0; i < 3; i++) do rnd[i].SendMessage("OnMouseDown"); while (rnd[i].pos != ck.Correct[i]);
         Assert.True(d2.Enter);
