@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 [System.Serializable]
 public class Request {
 	public string In;
@@ -124,7 +125,7 @@ public class Hoogle : MonoBehaviour
 	}
 	public void OnButton()
 	{
-		inputField.text = this.name;
+		inputField.text = EventSystem.current.currentSelectedGameObject.name;
 	}
 	public void ClearItems()
 	{

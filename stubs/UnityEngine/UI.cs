@@ -50,7 +50,12 @@ namespace UnityEngine.UI
         public bool preserveAspect;
         public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = new Vector2(sprite.texture.width, sprite.texture.height); }
     }
-    public class Selectable : UIBehaviour { public bool interactable = true; public Graphic targetGraphic; public virtual void Select() { } }
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+        public virtual void Select() { if (EventSystems.EventSystem.current != null) EventSystems.EventSystem.current.SetSelectedGameObject(gameObject); }
+    }
     public class Button : Selectable
     {
         public class ButtonClickedEvent : Events.UnityEvent { }
@@ -86,13 +91,25 @@ namespace UnityEngine.UI
         public Color caretColor = Color.black, selectionColor = Color.blue;
         public int characterLimit;
         public bool isFocused { get; private set; }
-        public override void Select() { isFocused = true; }
+        public override void Select() { base.Select(); isFocused = true; }
         public void ActivateInputField() { isFocused = true; }
         public void DeactivateInputField() { isFocused = false; }
     }
     public class BaseMeshEffect : UIBehaviour { }
     public class Shadow : BaseMeshEffect { public Color effectColor = new Color(0, 0, 0, 0.5f); public Vector2 effectDistance = new Vector2(1, -1); }
     public class Outline : Shadow { }
+}
+
+namespace UnityEngine.EventSystems
+{
+    // The scene's EventSystem keeps the UI object last selected, by a click or by the keys.
+    public class EventSystem : UI.UIBehaviour
+    {
+        public static EventSystem current { get; private set; }
+        public GameObject currentSelectedGameObject { get; private set; }
+        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        void OnEnable() { current = this; }
+    }
 }
 
 namespace UnityEngine

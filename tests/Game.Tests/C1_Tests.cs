@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Steamworks;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets._2D;
 using Xunit;
@@ -314,6 +315,7 @@ public class C1Tests : SceneTest
         var inp = Add<InputField>("Input"); inp.transform.SetParent(Obj("Canvas").transform); Under(inp, "Placeholder", typeof(Text));
         var item = Add<Button>("Item", null, typeof(HoogleItem)); Under(item, "Label", typeof(Text));
         Obj("Search", typeof(Button));
+        Obj("EventSystem", typeof(EventSystem));
         var box = Obj("Box"); Under(box.transform, "Msg", typeof(Text)); box.SetActive(false);
         TV tv = null;
         var hg = Add<Hoogle>("Hoogle", h => { h.tag = "GameController"; h.item = item; h.inputField = inp; h.door = door; h.MessageBox = box;
@@ -327,6 +329,8 @@ public class C1Tests : SceneTest
         Assert.Equal(new[] { "how to cook pasta", "how to tie a tie", "how to jump higher", "how to open a door", "how to solve sudoku" }, items().Select(i => i.GetComponentInChildren<Text>().text));
         foreach (var k in new[] { KeyCode.DownArrow, KeyCode.UpArrow }) { Assert.False(inp.isFocused); Host.Tap(k); Host.Frame(); }
         Assert.True(inp.isFocused);
+        Host.Tap(KeyCode.DownArrow); Host.Frame(); hg.OnButton();
+        Assert.Equal("how to cook pasta", inp.text);
         inp.text = "Open"; hg.OnInput(); Host.Frame();
         Assert.Equal("open the door", items().Single().name);
         items()[0].Click(); hg.Search();
