@@ -14,8 +14,8 @@ public class CursorMove : MonoBehaviour {
         if (!PlayerPrefsX.GetBool("Curs"))
         {
             System.Windows.Forms.Cursor.Position = new System.Drawing.Point(
-              (int)(-100),
-              (int)(0));
+              -100,
+              0);
             PlayerPrefsX.SetBool("Curs", true);
         }
 }

@@ -24,7 +24,7 @@ public class Edges : MonoBehaviour
 
     public void Check()
     {
-        input = texts[0].text.ToString() + texts[1].text.ToString() + texts[2].text.ToString() + texts[3].text.ToString();
+        input = texts[0].text + texts[1].text + texts[2].text + texts[3].text;
 
         if (input == code)
         {

@@ -24,7 +24,7 @@ public class Encription : MonoBehaviour
         {
             var cell = Instantiate(comb, comb.transform.parent);
             cell.GetComponent<RectTransform>().anchoredPosition = new Vector2(x + (combWidth + distanceBetween) * i, y);
-            cell.GetComponentsInChildren<Text>()[1].text = ((int)(word[i] - 64)).ToString();
+            cell.GetComponentsInChildren<Text>()[1].text = (word[i] - 64).ToString();
             txts.Add(cell.GetComponentInChildren<Text>());
         }
         comb.SetActive(false);
@@ -39,10 +39,8 @@ public class Encription : MonoBehaviour
     private string Encript(string word)
     {
         string res = string.Empty;
-        char ch;
-        foreach (char word_char in word)
+        foreach (char ch in word)
         {
-            ch = word_char;
             int i = 0;
             while (i < baseWord.Length)
             {

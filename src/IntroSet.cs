@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class IntroSet : MonoBehaviour
 {
-    public UnityEngine.UI.Image fade;
+    public Image fade;
     void Start()
     {
         fade.color = PlayerPrefsX.GetColor("Col2");

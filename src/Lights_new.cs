@@ -93,7 +93,7 @@ public class Lights_new : MonoBehaviour {
     }
 
     public void Check() {
-        current = texts[0].text.ToString() + texts[1].text.ToString() + texts[2].text.ToString();
+        current = texts[0].text + texts[1].text + texts[2].text;
 
         if (current == code) {
             door.GetComponent<Door>().Open();

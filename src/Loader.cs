@@ -18,7 +18,7 @@ public class Loader : MonoBehaviour {
     void OnEnable() {
 
         if(this.gameObject.name.StartsWith("LevelNumber")) {
-            int.TryParse (this.gameObject.GetComponentInChildren<Text> ().text.ToString(), out lvlvalue); 
+            int.TryParse (this.gameObject.GetComponentInChildren<Text> ().text, out lvlvalue); 
         }
 
         if (Wait)
@@ -38,7 +38,7 @@ public class Loader : MonoBehaviour {
                 if (this.gameObject.name.Length == 16) {
                     transform.Find("Text").GetComponent<Text>().text = this.gameObject.name.Substring(13, 2);
                 }
-                int.TryParse (this.gameObject.GetComponentInChildren<Text> ().text.ToString(), out lvlvalue);
+                int.TryParse (this.gameObject.GetComponentInChildren<Text> ().text, out lvlvalue);
                 if (transform.parent.name != "ButtonsAll" && PlayerPrefs.GetInt("lvl") < lvlvalue) {
                     transform.Find ("Text").gameObject.SetActive (false);
                     transform.Find ("Lock").gameObject.SetActive (true);
@@ -54,7 +54,7 @@ public class Loader : MonoBehaviour {
     public void OnLoad() {
         Time.timeScale = 1;
         if (this.gameObject.name.StartsWith("LevelNumber")) {
-            int.TryParse(this.gameObject.GetComponentInChildren<Text>().text.ToString(), out lvlvalue);
+            int.TryParse(this.gameObject.GetComponentInChildren<Text>().text, out lvlvalue);
             PlayerPrefs.SetInt("loadlvl", lvlvalue + 2);
             StartCoroutine(AsynchronousLoad());
         }
@@ -76,7 +76,7 @@ public class Loader : MonoBehaviour {
 
         this.gameObject.transform.Find("Text").gameObject.SetActive(false);
         Canvas.Find("Loading Bar").gameObject.SetActive(true);
-        var Slidan = Canvas.Find("Loading Bar").Find("Slider").gameObject.GetComponent<Slider>();
+        var slider = Canvas.Find("Loading Bar").Find("Slider").gameObject.GetComponent<Slider>();
 
         Destroy(Menu);
 
@@ -95,7 +95,7 @@ public class Loader : MonoBehaviour {
             Debug.Log(progress * 100 + "%");
 
             txt.text = (int)(progress * 100) + "%";
-            Slidan.value = progress;
+            slider.value = progress;
 
             if (ao.progress == 0.9f) {
                 ao.allowSceneActivation = true;

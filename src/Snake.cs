@@ -15,13 +15,13 @@ public class Snake : MonoBehaviour
     Vector2 dir = Vector2.right;
     List<Transform> tail = new List<Transform>();
     private int score;
-    public UnityEngine.AudioClip Eat;
+    public AudioClip Eat;
     public UnityEngine.UI.Text _text;
     public GameObject player;
     public GameObject platforms;
-    public UnityEngine.GameObject[] Walls;
-    public UnityEngine.GameObject spawner;
-    public UnityEngine.GameObject particles;
+    public GameObject[] Walls;
+    public GameObject spawner;
+    public GameObject particles;
     void Start()
     {
         InvokeRepeating("Move", 0.2f, 0.2f);

@@ -28,7 +28,7 @@ public class Talk : MonoBehaviour
         int value;
         // The second-to-last character is parsed as a digit, and the last two characters are
         // hidden. For example, "Hi3x" gives 3 and shows "Hi".
-        int.TryParse(textlines[curline].Substring(textlines[curline].ToString().Length - 2, 1),out value);
+        int.TryParse(textlines[curline].Substring(textlines[curline].Length - 2, 1),out value);
         _text.text = textlines[curline];
         _text.text = _text.text.Substring(0, _text.text.Length - 2);
         lol = value;

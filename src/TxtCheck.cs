@@ -14,7 +14,7 @@ public class TxtCheck : MonoBehaviour
     string username;
     void Start()
     {
-        username = Environment.UserName.ToString();
+        username = Environment.UserName;
         path = Application.dataPath;
         path += "/Ihatethisgame.txt";
         img.GetComponent<Text>().text = path;

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 
 public class Vertexes : MonoBehaviour
 {
-    public UnityEngine.UI.Text text;
-    public UnityEngine.UI.Text[] texts;
+    public Text text;
+    public Text[] texts;
     string code;
     string current;
     GameObject door;
@@ -42,7 +42,7 @@ public class Vertexes : MonoBehaviour
     }
     public void Check()
     {
-        current = texts[0].text.ToString() + texts[1].text.ToString() + texts[2].text.ToString();
+        current = texts[0].text + texts[1].text + texts[2].text;
         if (current == code)
         {
             door.GetComponent<Door>().Open();

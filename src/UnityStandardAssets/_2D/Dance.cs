@@ -17,7 +17,7 @@ namespace UnityStandardAssets._2D
 
         public int Score;
 
-        public UnityEngine.KeyCode[] Keys;
+        public KeyCode[] Keys;
         public Sprite[] ArrowsGood;
         public Sprite ArrowBad;
         public Text txt;
