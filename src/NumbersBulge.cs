@@ -33,14 +33,14 @@ public class NumbersBulge : MonoBehaviour {
     {
         door = GameObject.Find("door");
 
-        current = (text[0].text).ToString() + (text[1].text).ToString() + (text[2].text).ToString();
+        current = text[0].text + text[1].text + text[2].text;
 
         GenerateCode(3, -1);
     }
 
     public void Check (int number)
     {
-        current = (text[0].text).ToString() + (text[1].text).ToString() + (text[2].text).ToString();
+        current = text[0].text + text[1].text + text[2].text;
 
         char[] buffer = current.ToCharArray();
         buffer[number - 1] = System.Convert.ToChar(text[number - 1].GetComponent<Text>().text);

@@ -1,8 +1,8 @@
 using System.Windows;
 using UnityEngine;
 using MessageBox = System.Windows.Forms.MessageBox;
-using CBoxButton = System.Windows.Forms.MessageBoxButtons;
-using MsgBoxIcon = System.Windows.Forms.MessageBoxIcon;
+using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
+using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 public class SaveUp : MonoBehaviour {
 	// Use this for initialization
@@ -12,7 +12,7 @@ public class SaveUp : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        MessageBox.Show("lol", "ERROR", CBoxButton.OK, MsgBoxIcon.Error);
+        MessageBox.Show("lol", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
         enabled = false;
     }
 }
